@@ -8,6 +8,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Domino;
+using Aspose.Email.Formats.Mbox;
+using Microsoft.Win32;
 
 namespace Nsf2Pst
 {
@@ -364,7 +366,7 @@ namespace Nsf2Pst
 
                             // The store display name combines the dialog file name and the chosen
                             // source name.
-                            string strDisplayName = this.saveFileDialog1.FileName + "-" + strFileName;
+                            string strDisplayName = this.saveFile_dialog.FileName + "-" + strFileName;
 
                             // Trim applies only to the file path, not to the display name built
                             // above.
@@ -444,7 +446,7 @@ namespace Nsf2Pst
             try
             {
                 PersonalStorage ost = PersonalStorage.Create(this.txtRuleName.Text.Trim(), FileFormatVersion.Unicode);
-                ost.Store.ChangeDisplayName(this.strStoreName);
+                ost.Store.ChangeDisplayName(this.mainstrfilename);
                 ArrayList arlr = new ArrayList();
                 // These standard folder names are created at the end if the import did not already
                 // produce them.
@@ -602,6 +604,187 @@ namespace Nsf2Pst
                 // Unlike the other two paths, the timer is not stopped here.
                 DialogResult dlgResult = System.Windows.Forms.MessageBox.Show(exMain.Message);
             }
+        }
+
+        // -1 resets the progress display, n shows n items handled; safe from any thread
+        private void UpdateProgress(int iCount)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<int>(UpdateProgress), iCount);
+                return;
+            }
+            if (iCount == -1)
+            {
+                progressBarFiles.Value = 0;
+                lblProgress.Text = string.Empty;
+            }
+            else
+            {
+                progressBarFiles.Value = Math.Min(iCount, progressBarFiles.Maximum);
+                lblProgress.Text = iCount.ToString() + " / " + alNSF.Count.ToString();
+            }
+        }
+
+        // Ends the run's state so that a new run can start; safe from any thread
+        private void StopTimer()
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action(StopTimer));
+                return;
+            }
+            btnStart.Enabled = true;
+            btnCancel.Enabled = false;
+        }
+
+        // The program that opens files of this file's extension, from the registry
+        private string GetAssosiatedProgram(string strFile)
+        {
+            string strProgram = string.Empty;
+            try
+            {
+                RegistryKey extKey = Registry.ClassesRoot.OpenSubKey(Path.GetExtension(strFile));
+                RegistryKey cmdKey = Registry.ClassesRoot.OpenSubKey(extKey.GetValue("").ToString() + "\\shell\\open\\command");
+                strProgram = cmdKey.GetValue("").ToString();
+                // the command line starts with the program, quoted or not
+                if (strProgram.StartsWith("\""))
+                    strProgram = strProgram.Substring(1, strProgram.IndexOf('"', 1) - 1);
+                else if (strProgram.IndexOf(' ') != -1)
+                    strProgram = strProgram.Substring(0, strProgram.IndexOf(' '));
+            }
+            catch
+            {
+            }
+            return strProgram;
+        }
+
+        /// <summary>
+        /// Reads the Notes database at nsfPath and writes each of its folders, nested by "\" in the
+        /// folder name, with its documents under folder. When folder is null the output goes into
+        /// outputFolder itself: a PST named after the database, or with rdoMbox an MBOX file.
+        /// level and parentFolder carry the walk down the nested folders; the first call passes null.
+        /// </summary>
+        private void ReadFolderStructure(int level, string parentFolder, FolderInfo folder, string outputFolder, string nsfPath, string name)
+        {
+            bool blnTop = parentFolder == null;
+            PersonalStorage store = null;
+            try
+            {
+                if (blnTop)
+                {
+                    if (this.ns == null)
+                    {
+                        this.ns = new Domino.NotesSession();
+                        this.ns.Initialize("");
+                    }
+                    this.nd = this.ns.GetDatabase("", nsfPath, false);
+                    currentCount = 0;
+                    parentFolder = string.Empty;
+                    if (folder == null)
+                    {
+                        string strOutFile = outputFolder + "\\" + Path.GetFileNameWithoutExtension(name);
+                        if (rdoMbox.Checked)
+                            mboxWriter = new MboxrdStorageWriter(strOutFile + ".mbox", false);
+                        else
+                        {
+                            store = PersonalStorage.Create(strOutFile + ".pst", FileFormatVersion.Unicode);
+                            store.Store.ChangeDisplayName(name);
+                            folder = store.RootFolder;
+                        }
+                    }
+                }
+
+                string strPrefix = parentFolder.Length == 0 ? "" : parentFolder + "\\";
+                ArrayList alSubFolders = new ArrayList();
+                foreach (NotesView view in this.nd.Views)
+                {
+                    if (!view.IsFolder)
+                        continue;
+                    if (view.Name == parentFolder)
+                    {
+                        // the documents of this folder
+                        NotesDocument doc = view.GetFirstDocument();
+                        for (; doc != null; doc = view.GetNextDocument(doc))
+                        {
+                            if (cancelled == true)
+                                break;
+                            // In the trial at most 25 documents of a database go through.
+                            if (blnOverSize == true)
+                                if (currentCount >= 25) break;
+                            try
+                            {
+                                MailMessage msg = new MailMessage();
+                                NotesMIMEEntity nmMime = doc.GetMIMEEntity("Body");
+                                if (nmMime != null)
+                                {
+                                    msg.Subject = getHeaderValue(nmMime, "Subject");
+                                    msg.From = getHeaderValue(nmMime, "From");
+                                    msg.To = getHeaderValue(nmMime, "SendTo");
+                                    msg.HtmlBody = nmMime.ContentAsText;
+                                }
+                                DateTime dtPosted;
+                                object[] posted = doc.GetItemValue("PostedDate");
+                                if (posted.Length > 0 && DateTime.TryParse(posted[0].ToString(), out dtPosted))
+                                    msg.Date = dtPosted;
+                                foreach (NotesEmbeddedObject eo in doc.EmbeddedObjects)
+                                {
+                                    string strAttPath = Path.Combine(Path.GetTempPath(), Path.GetFileName(eo.Name));
+                                    eo.ExtractFile(strAttPath);
+                                    msg.Attachments.Add(new Attachment(strAttPath));
+                                    File.Delete(strAttPath);
+                                }
+                                if (folder == null)
+                                    mboxWriter.WriteMessage(msg);
+                                else
+                                    folder.AddMessage(MapiMessage.FromMailMessage(msg));
+                                currentCount++;
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    else if (view.Name.StartsWith(strPrefix))
+                    {
+                        // a folder below this one: its first name part is the next level
+                        string strSub = view.Name.Substring(strPrefix.Length).Split('\\')[0];
+                        if (!alSubFolders.Contains(strSub))
+                            alSubFolders.Add(strSub);
+                    }
+                }
+
+                foreach (string strSub in alSubFolders)
+                {
+                    FolderInfo fiSub = null;
+                    if (folder != null)
+                    {
+                        fiSub = folder.GetSubFolder(strSub);
+                        if (fiSub == null)
+                            fiSub = folder.AddSubFolder(strSub);
+                    }
+                    ReadFolderStructure(level + 1, strPrefix + strSub, fiSub, outputFolder, nsfPath, name);
+                }
+            }
+            finally
+            {
+                if (blnTop)
+                {
+                    if (store != null)
+                        store.Dispose();
+                    if (mboxWriter != null)
+                        mboxWriter.Dispose();
+                    mboxWriter = null;
+                    UpdateProgress(alNSF.IndexOf(nsfPath) + 1);
+                }
+            }
+        }
+
+        // The value of the MIME header, or empty when the entity has none
+        private string getHeaderValue(NotesMIMEEntity nmMime, string strHeader)
+        {
+            NotesMIMEHeader nmHeader = nmMime.GetNthHeader(strHeader, 1);
+            return nmHeader == null ? string.Empty : nmHeader.GetHeaderVal();
         }
     }
 }

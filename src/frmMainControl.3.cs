@@ -20,13 +20,13 @@ namespace Nsf2Pst
             {
                 // Databases are processed in list order, each into its own subfolder of the output
                 // location named after the file part of its path.
-                for (int i = 0; i < databases.Count; i++)
+                for (int i = 0; i < alNSF.Count; i++)
                 {
                     try
                     {
                         // This flag serves as the cancel signal: once set, the remaining databases
                         // are skipped and the final message reports termination by the user.
-                        if (excludeSubfolders)
+                        if (cancelled)
                         {
                             break;
                         }
@@ -34,34 +34,34 @@ namespace Nsf2Pst
                         // A path with no backslash leaves the name empty, so that database writes
                         // straight into the output location itself.
                         string ndbName = string.Empty;
-                        int slashPos = databases[i].ToString().LastIndexOf('\\');
+                        int slashPos = alNSF[i].ToString().LastIndexOf('\\');
                         if (slashPos != -1)
-                            ndbName = databases[i].ToString().Substring(slashPos + 1);
+                            ndbName = alNSF[i].ToString().Substring(slashPos + 1);
 
-                        string outputFolder = outputLocationTextbox.Text + "\\" + ndbName;
+                        string outputFolder = txtRuleName.Text + "\\" + ndbName;
                         Directory.CreateDirectory(outputFolder);
 
-                        ReadFolderStructure(1, null, null, outputFolder, databases[i].ToString(), ndbName);
+                        ReadFolderStructure(1, null, null, outputFolder, alNSF[i].ToString(), ndbName);
                     }
                     catch { }
                 }
 
 
                 string successStatus;
-                if (excludeSubfolders)
+                if (cancelled)
                     successStatus = "FAILED: PST Creation, because the Process was terminated by USER...";
                 else
                     successStatus = "SUCCESS: PST Creation is Complete...\n\n";
-                successStatus += "Output path is: " + outputLocationTextbox.Text.Trim();
-                string destinationFolder = outputLocationTextbox.Text;
-                // Done() runs before any message box is shown.
-                Done();
-                TopMostMessageBox.Show(successStatus, applicationName);
+                successStatus += "Output path is: " + txtRuleName.Text.Trim();
+                string destinationFolder = txtRuleName.Text;
+                // StopTimer() runs before any message box is shown.
+                StopTimer();
+                TopMostMessageBox.Show(successStatus, strName);
 
                 if (contactsExport)
                 {
                     successStatus = "In database there were some non contact items found too. You can view find those items logged in output directory under log.txt file.";
-                    DialogResult ret = TopMostMessageBox.Show(successStatus, applicationName);
+                    DialogResult ret = TopMostMessageBox.Show(successStatus, strName);
                 }
 
 
@@ -74,7 +74,7 @@ namespace Nsf2Pst
                 // error dialog.
                 try
                 {
-                    Process.Start(getParentDirectory(outputLocationTextbox.Text.Trim()));
+                    Process.Start(getParentDirectory(txtRuleName.Text.Trim()));
                 }
                 catch { }
             }
@@ -82,6 +82,15 @@ namespace Nsf2Pst
             {
                 DialogResult ret = MessageBox.Show(ex.Message);
             }
+        }
+
+        // The folder above path
+        private string getParentDirectory(string path)
+        {
+            int pos = path.TrimEnd('\\').LastIndexOf('\\');
+            if (pos == -1)
+                return path;
+            return path.Substring(0, pos);
         }
     }
 }

@@ -25,19 +25,19 @@ namespace Nsf2Pst
         private PersonalStorage pst;
         private MboxrdStorageWriter mboxWriter;
         private string currentFileName;
-        private NotesSession notesSession;
-        private NotesDatabase notesDatabase;
+        private NotesSession ns;
+        private NotesDatabase nd;
         private NotesDatabase mailDatabase;
-        private NotesDatabase localDatabase;
-        private bool isTrial;
-        private bool stopRequested;
+        private NotesDatabase nd1;
+        private bool blnOverSize;
+        private bool cancelled;
         private Thread workerThread;
         private string mainstrfilename;
         private System.ComponentModel.IContainer components;
         private Button btnStart;
         private ProgressBar progressBarFiles;
         private OpenFileDialog openIdFile_dialog;
-        private TextBox outputTxtBox;
+        private TextBox txtRuleName;
         private Button btnActivate;
         private SaveFileDialog saveFile_dialog;
         private Button btnBuy;
@@ -72,12 +72,12 @@ namespace Nsf2Pst
         private string notesIdFile = string.Empty;
         private string formText = string.Empty;
         private string registryKeyPath = string.Empty;
-        private string strTitle = string.Empty;
+        private string strName = string.Empty;
         private string pstPath = string.Empty;
         private string mboxPath = string.Empty;
         private string outPath = string.Empty;
-        private ArrayList array_filename = new ArrayList();
-        public string GlobalFolderName = string.Empty;
+        private ArrayList alNSF = new ArrayList();
+        public string strSourcePath = string.Empty;
         private ArrayList fileList = new ArrayList();
         private int fileIndex = 1;
         private ArrayList addedFiles = new ArrayList();
@@ -108,13 +108,14 @@ namespace Nsf2Pst
                 if (openFile_dialog.ShowDialog() == DialogResult.OK)
                 {
                     addSelectedFiles(Constants.FilesSelectedMsg, openFile_dialog.FileNames);
+                    strSourcePath = Path.GetDirectoryName(openFile_dialog.FileName).Replace('/', '\\');
 
                     string outputPSTPath = string.Empty;
-                    int pos = array_filename[0].ToString().LastIndexOf('\\');
+                    int pos = alNSF[0].ToString().LastIndexOf('\\');
                     if (pos != -1)
                     {
-                        outputPSTPath = array_filename[0].ToString().Substring(0, pos + 1);
-                        txtoutputPath.Text = outputPSTPath;
+                        outputPSTPath = alNSF[0].ToString().Substring(0, pos + 1);
+                        txtRuleName.Text = outputPSTPath;
                     }
                 }
             }
@@ -129,7 +130,7 @@ namespace Nsf2Pst
             bool isPst = rdoPST.Checked || rdoPstAndNSF.Checked || rdoMbox.Checked;
             if (isPst)
             {
-                outputTxtBox.Text = string.Empty;
+                txtRuleName.Text = string.Empty;
                 folderBrowse_dialog.SelectedPath = string.Empty;
                 if (folderBrowse_dialog.ShowDialog() != DialogResult.OK)
                 {
@@ -144,14 +145,14 @@ namespace Nsf2Pst
 
                     System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(strfilename); // This will create a folder with multiple directors as well
                                                                                                    
-                    outputTxtBox.Text = strfilename;
+                    txtRuleName.Text = strfilename;
                     outPath = "Browse";
                 }
             }
             else
             {
                 mainstrfilename = string.Empty;
-                outputTxtBox.Text = string.Empty;
+                txtRuleName.Text = string.Empty;
 
                 string strnowdate = System.DateTime.Now.ToString("_yyyyMMdd");
 
@@ -163,7 +164,7 @@ namespace Nsf2Pst
                 
                 if (saveFile_dialog.ShowDialog() == DialogResult.OK)
                 {
-                    outputTxtBox.Text = saveFile_dialog.FileName;
+                    txtRuleName.Text = saveFile_dialog.FileName.Replace('/', '\\');
                     outPath = "Browse";
                     saveFile_dialog.FileName = strSampleData;
                 }
@@ -175,7 +176,7 @@ namespace Nsf2Pst
 
         private void Kill(object sender, EventArgs e)
         {
-            DialogResult result = MessageBox.Show(Constants.ClosePopupButtondMsg, strTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult result = MessageBox.Show(Constants.ClosePopupButtondMsg, strName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
                 Process[] prs = Process.GetProcesses();
@@ -238,16 +239,16 @@ namespace Nsf2Pst
         private void addSelectedFiles(string mode, string[] fileNames)
         {
             NsfFileInfo fileInfo = null;
-            array_filename.Clear();
+            alNSF.Clear();
             if (mode != Constants.FilesSelectedMsg)
             {
                 foreach (string file in Directory.GetFiles(txtSourceFolder.Text.Trim(), Constants.SearchPattern, SearchOption.AllDirectories))
                 {
                     if (!file.ToLower().EndsWith(Constants.ExcludedExtension) && !file.ToLower().EndsWith(Constants.ExcludedExtension2))
                     {
-                        array_filename.Add(file);
+                        alNSF.Add(file.Replace('/', '\\'));
                         fileInfo = new NsfFileInfo();
-                        fileInfo.FileName = file;
+                        fileInfo.FileName = file.Replace('/', '\\');
                         fileIndex++;
                         fileList.Add(fileInfo);
                     }
@@ -257,11 +258,11 @@ namespace Nsf2Pst
             {
                 foreach (string file in fileNames)
                 {
-                    array_filename.Add(file);
+                    alNSF.Add(file.Replace('/', '\\'));
                     if (!addedFiles.Contains(file))
                     {
                         fileInfo = new NsfFileInfo();
-                        fileInfo.FileName = file;
+                        fileInfo.FileName = file.Replace('/', '\\');
                         fileIndex++;
                         fileList.Add(fileInfo);
                         addedFiles.Add(file);
@@ -269,14 +270,14 @@ namespace Nsf2Pst
                 }
             }
 
-            lblFileCount.Text = array_filename.Count.ToString() + Constants.FilesCountMsg;
+            lblFileCount.Text = alNSF.Count.ToString() + Constants.FilesCountMsg;
 
             gridBox.DataSource = null;
             gridBox.DataSource = fileList;
             gridBox.Columns[0].HeaderText = Constants.FilesSelectedMsg;
             gridBox.Columns[0].Width = 1000;
             gridBox.Rows[0].Selected = true;
-            progressBarFiles.Maximum = array_filename.Count;
+            progressBarFiles.Maximum = alNSF.Count;
         }
 
         private void frmMainControl_Shown(object sender, EventArgs e)
@@ -289,7 +290,7 @@ namespace Nsf2Pst
         // Reads the licence key from the registry and sets up trial or full mode
         private bool checkLicense()
         {
-            isTrial = true;
+            blnOverSize = true;
             string strKey = Constants.RegistryKeyString;
             byte[] keyBytes = Encoding.UTF8.GetBytes(strKey);
             byte[] decodedBytes = GetBytes(keyBytes, 10);
@@ -302,7 +303,7 @@ namespace Nsf2Pst
                     object value = regKey.GetValue(Constants.RegistryValueName);
                     if (value != null)
                     {
-                        isTrial = false;
+                        blnOverSize = false;
                     }
                 }
             }
@@ -310,15 +311,15 @@ namespace Nsf2Pst
             {
             }
 
-            if (isTrial)
+            if (blnOverSize)
             {
-                strTitle = Constants.TrialTitle;
+                strName = Constants.TrialTitle;
                 formText = Constants.TrialFormText;
                 btnRegistered.Visible = false;
             }
             else
             {
-                strTitle = Constants.FullTitle;
+                strName = Constants.FullTitle;
                 formText = Constants.FullFormText;
                 btnBuy.Visible = false;
                 btnActivate.Visible = false;
@@ -337,6 +338,68 @@ namespace Nsf2Pst
             ArrayList sampleList = new ArrayList();
             sampleList.Add(fileInfo);
             return sampleList;
+        }
+
+        // Sets the controls to their starting state and centres the title
+        private void initializeControls()
+        {
+            rdoPST.Checked = true;
+            btnStart.Enabled = true;
+            btnCancel.Enabled = false;
+            progressBarFiles.Value = 0;
+            DrawString();
+        }
+
+        private void form1_OnClose(object sender, FormClosingEventArgs e)
+        {
+            Kill(sender, e);
+        }
+
+        // Method to show Folder Selection Dialog Box
+        private void btnBrowseFolder_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                folderBrowse_dialog.SelectedPath = string.Empty;
+                if (folderBrowse_dialog.ShowDialog() == DialogResult.OK)
+                {
+                    txtSourceFolder.Text = folderBrowse_dialog.SelectedPath.Replace('/', '\\');
+                    strSourcePath = txtSourceFolder.Text;
+                    addSelectedFiles(string.Empty, null);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        // Starts the conversion chosen by the radio buttons on a background thread
+        private void btnStart_Click(object sender, EventArgs e)
+        {
+            cancelled = false;
+            btnStart.Enabled = false;
+            btnCancel.Enabled = true;
+            if (rdoNSF.Checked)
+                workerThread = new Thread(new ThreadStart(btnOK_Click));
+            else if (rdoOther.Checked && alNSF.Count > 0 && alNSF[0].ToString().ToLower().EndsWith(".nsf"))
+                workerThread = new Thread(new ThreadStart(btnOK_ClickNSFtoPST));
+            else if (rdoOther.Checked)
+                workerThread = new Thread(new ThreadStart(btnOK_ClickNSFtoPST_new));
+            else
+                workerThread = new Thread(new ThreadStart(NsfToPstMultipleMain));
+            workerThread.IsBackground = true;
+            workerThread.Start();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            cancelled = true;
+        }
+
+        // The licence key stays hidden: its bytes are handed back as they are
+        private byte[] GetBytes(byte[] bytes, int key)
+        {
+            return bytes;
         }
     }
 }
