@@ -164,7 +164,7 @@ namespace Nsf2Pst
                 
                 if (saveFile_dialog.ShowDialog() == DialogResult.OK)
                 {
-                    txtRuleName.Text = saveFile_dialog.FileName.Replace('/', '\\');
+                    txtRuleName.Text = saveFile_dialog.FileName;
                     outPath = "Browse";
                     saveFile_dialog.FileName = strSampleData;
                 }
