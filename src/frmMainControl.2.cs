@@ -617,12 +617,12 @@ namespace Nsf2Pst
             if (iCount == -1)
             {
                 progressBarFiles.Value = 0;
-                lblProgress.Text = string.Empty;
+                lblStatus.Text = string.Empty;
             }
             else
             {
                 progressBarFiles.Value = Math.Min(iCount, progressBarFiles.Maximum);
-                lblProgress.Text = iCount.ToString() + " / " + alNSF.Count.ToString();
+                lblStatus.Text = iCount.ToString() + " / " + alNSF.Count.ToString();
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,6 +15,7 @@ public class FormTests : IDisposable
 {
     private readonly frmMainControl form = new frmMainControl();
     private readonly string dir = Path.Combine(Path.GetTempPath(), "nsf2pst-" + Guid.NewGuid().ToString("N"));
+    private readonly List<System.Windows.Forms.Timer> timers = new List<System.Windows.Forms.Timer>();
 
     public FormTests()
     {
@@ -24,6 +26,7 @@ public class FormTests : IDisposable
 
     public void Dispose()
     {
+        timers.ForEach(t => t.Stop());
         Answer(box => box.DialogResult = DialogResult.No);
         form.Close();
         Directory.Delete(dir, true);
@@ -46,16 +49,25 @@ public class FormTests : IDisposable
     }
 
     // Answers the next dialog or message box that opens over the window.
-    private static void Answer(Action<Form> answer)
+    // A box that the answer doesn't fit is cancelled, so that a broken job fails instead of hanging.
+    private void Answer(Action<Form> answer)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timers.Add(timer);
         timer.Tick += (s, e) =>
         {
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType() != typeof(Form) && !(f is frmMainControl));
             if (box == null)
                 return;
             timer.Stop();
-            answer(box);
+            try
+            {
+                answer(box);
+            }
+            catch
+            {
+                box.DialogResult = DialogResult.Cancel;
+            }
         };
         timer.Start();
     }
