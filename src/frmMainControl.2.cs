@@ -747,15 +747,17 @@ namespace Nsf2Pst
                     }
                     else if (view.Name.StartsWith(strPrefix))
                     {
-                        // a folder below this one: its first name part is the next level
-                        string strSub = view.Name.Substring(strPrefix.Length).Split('\\')[0];
-                        if (!alSubFolders.Contains(strSub))
-                            alSubFolders.Add(strSub);
+                        // a folder below this one: the next part of its name is the next level
+                        int iEnd = view.Name.IndexOf('\\', strPrefix.Length + 1);
+                        string strChild = iEnd == -1 ? view.Name : view.Name.Substring(0, iEnd);
+                        if (!alSubFolders.Contains(strChild))
+                            alSubFolders.Add(strChild);
                     }
                 }
 
-                foreach (string strSub in alSubFolders)
+                foreach (string strChild in alSubFolders)
                 {
+                    string strSub = strChild.Substring(strPrefix.Length).Trim('\\');
                     FolderInfo fiSub = null;
                     if (folder != null)
                     {
@@ -763,7 +765,7 @@ namespace Nsf2Pst
                         if (fiSub == null)
                             fiSub = folder.AddSubFolder(strSub);
                     }
-                    ReadFolderStructure(level + 1, strPrefix + strSub, fiSub, outputFolder, nsfPath, name);
+                    ReadFolderStructure(level + 1, strChild, fiSub, outputFolder, nsfPath, name);
                 }
             }
             finally
