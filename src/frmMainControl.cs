@@ -108,7 +108,6 @@ namespace Nsf2Pst
                 if (openFile_dialog.ShowDialog() == DialogResult.OK)
                 {
                     addSelectedFiles(Constants.FilesSelectedMsg, openFile_dialog.FileNames);
-                    strSourcePath = Path.GetDirectoryName(openFile_dialog.FileName).Replace('/', '\\');
 
                     string outputPSTPath = string.Empty;
                     int pos = alNSF[0].ToString().LastIndexOf('\\');
@@ -116,6 +115,7 @@ namespace Nsf2Pst
                     {
                         outputPSTPath = alNSF[0].ToString().Substring(0, pos + 1);
                         txtRuleName.Text = outputPSTPath;
+                        strSourcePath = outputPSTPath.TrimEnd('\\');
                     }
                 }
             }
