@@ -172,7 +172,7 @@ namespace Nsf2Pst
                                     bool bl111 = nmMime.CreateHeader("Subject").SetHeaderVal(strSubject);
                                     NotesMIMEHeader nmHeader = nmMime.CreateHeader("Sendto");
                                     bool bl11 = nmHeader.SetHeaderVal(msg.To.ToString());
-                                    bool bl112 = nmMime.CreateHeader("SendTo").SetHeaderVal(strFrom);
+                                    bool bl112 = nmMime.CreateHeader("From").SetHeaderVal(strFrom);
                                     NotesItem n1 = ndoc.ReplaceItemValue("PostedDate", msg.Date);
                                     bool bl1 = ns1.Open(strpstFileHTML, "");
                                     // The stream must be open on the HTML file before its bytes
@@ -541,7 +541,7 @@ namespace Nsf2Pst
                     {
                     }
 
-                    UpdateProgress(i);
+                    UpdateProgress(i + 1);
                 }
 
                 // now check if all the predefined folders exist
@@ -601,8 +601,8 @@ namespace Nsf2Pst
             }
             catch (Exception exMain)
             {
-                // Unlike the other two paths, the timer is not stopped here.
                 DialogResult dlgResult = System.Windows.Forms.MessageBox.Show(exMain.Message);
+                StopTimer();
             }
         }
 
