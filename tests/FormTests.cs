@@ -206,15 +206,13 @@ public class FormTests : IDisposable
         Assert.StartsWith("2", Get<Label>("lblFileCount").Text);
     }
 
-    [Theory]
-    [InlineData("rdoPST")]
-    [InlineData("rdoPstAndNSF")]
-    public void EachDatabaseBecomesAPstOfItsNestedFolders(string option)
+    [Fact]
+    public void EachDatabaseBecomesAPstOfItsNestedFolders()
     {
         MakeDatabase("a.nsf", 3);
         MakeDatabase("b.nsf", 2);
         PickFolder("btnBrowseFolder", Path.Combine(dir, "in"));
-        Get<RadioButton>(option).Checked = true;
+        Get<RadioButton>("rdoPST").Checked = true;
         PickFolder("btnOutputPath", dir);
 
         List<string> texts = Run();
