@@ -145,6 +145,7 @@ namespace Nsf2Pst
                             // HTML rendering that becomes the Notes body.
                             msg.Save(strpstFile, SaveOptions.DefaultMsgUnicode);
 
+                            NotesStream ns1 = null;
                             try
                             {
                                 // Any failure from the HTML step through saving drops only this
@@ -161,7 +162,7 @@ namespace Nsf2Pst
                                     string strSubject = msg.Subject.ToString();
 
                                     // create a NotesStream
-                                    NotesStream ns1 = ns.CreateStream();
+                                    ns1 = ns.CreateStream();
 
                                     // create main document and save mime info at body section
                                     NotesDocument ndoc = this.nd.CreateDocument();
@@ -230,6 +231,8 @@ namespace Nsf2Pst
                             }
                             catch
                             {
+                                if (ns1 != null)
+                                    ns1.Close();
                             }
                         }
                         catch
@@ -316,6 +319,7 @@ namespace Nsf2Pst
         {
             try
             {
+                string strFailed = string.Empty;
                 {
                     // The field holds the PST from the previous iteration so it can be disposed
                     // before the next one is created.
@@ -378,8 +382,9 @@ namespace Nsf2Pst
                             // Folder traversal starts at the root with depth 0 and no parent.
                             ReadFolderStructure(0, null, fd, "", alNSF[i].ToString(), strFileName);
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            strFailed += "\n" + alNSF[i] + ": " + ex.Message;
                         }
                     }
 
@@ -391,8 +396,10 @@ namespace Nsf2Pst
 
                 string strMessage = string.Empty;
 
-                if (this.cancelled == false)
+                if (this.cancelled == false && strFailed.Length == 0)
                     strMessage = WizardResources._s1808;
+                else if (this.cancelled == false)
+                    strMessage = "FAILED: PST Creation for these databases:" + strFailed + "\n\n";
                 else
                     strMessage = WizardResources._s1835;
 
@@ -443,9 +450,10 @@ namespace Nsf2Pst
         /// </summary>
         private void btnOK_ClickNSFtoPST_new()
         {
+            PersonalStorage ost = null;
             try
             {
-                PersonalStorage ost = PersonalStorage.Create(this.txtRuleName.Text.Trim(), FileFormatVersion.Unicode);
+                ost = PersonalStorage.Create(this.txtRuleName.Text.Trim(), FileFormatVersion.Unicode);
                 ost.Store.ChangeDisplayName(this.mainstrfilename);
                 ArrayList arlr = new ArrayList();
                 // These standard folder names are created at the end if the import did not already
@@ -601,6 +609,8 @@ namespace Nsf2Pst
             }
             catch (Exception exMain)
             {
+                if (ost != null)
+                    ost.Dispose();
                 DialogResult dlgResult = System.Windows.Forms.MessageBox.Show(exMain.Message);
                 StopTimer();
             }

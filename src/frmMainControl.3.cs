@@ -18,6 +18,7 @@ namespace Nsf2Pst
         {
             try
             {
+                string failedDatabases = string.Empty;
                 // Databases are processed in list order, each into its own subfolder of the output
                 // location named after the file part of its path.
                 for (int i = 0; i < alNSF.Count; i++)
@@ -43,13 +44,18 @@ namespace Nsf2Pst
 
                         ReadFolderStructure(1, null, null, outputFolder, alNSF[i].ToString(), ndbName);
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        failedDatabases += "\n" + alNSF[i] + ": " + ex.Message;
+                    }
                 }
 
 
                 string successStatus;
                 if (cancelled)
                     successStatus = "FAILED: PST Creation, because the Process was terminated by USER...";
+                else if (failedDatabases.Length > 0)
+                    successStatus = "FAILED: PST Creation for these databases:" + failedDatabases + "\n\n";
                 else
                     successStatus = "SUCCESS: PST Creation is Complete...\n\n";
                 successStatus += "Output path is: " + txtRuleName.Text.Trim();

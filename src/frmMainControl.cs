@@ -218,6 +218,7 @@ namespace Nsf2Pst
             //find whitespace width
             formsizef = g.MeasureString(" ", this.Font);
             double startPos = formsizef.Width;
+            g.Dispose();
 
             string strCal = Constants.WhiteSpace;
 
@@ -247,6 +248,9 @@ namespace Nsf2Pst
                     if (!file.ToLower().EndsWith(Constants.ExcludedExtension) && !file.ToLower().EndsWith(Constants.ExcludedExtension2))
                     {
                         alNSF.Add(file.Replace('/', '\\'));
+                        if (addedFiles.Contains(file))
+                            continue;
+                        addedFiles.Add(file);
                         fileInfo = new NsfFileInfo();
                         fileInfo.FileName = file.Replace('/', '\\');
                         fileIndex++;

@@ -230,6 +230,10 @@ public class FormTests : IDisposable
         Assert.Contains("<p>Hello</p>", pst);
         Assert.Contains("filename=note.txt", pst);
         Assert.Contains("Subject: b.nsf 1", File.ReadAllText(Output("b.nsf", "b.pst")));
+
+        File.WriteAllText(Path.Combine(dir, "in", "broken.nsf"), "not a database");
+        PickFolder("btnBrowseFolder", Path.Combine(dir, "in"));
+        Assert.StartsWith("FAILED: PST Creation for these databases:\n" + Path.Combine(dir, "in").Replace('/', '\\') + "\\broken.nsf: ", Run().Single());
     }
 
     [Fact]
@@ -270,6 +274,10 @@ public class FormTests : IDisposable
 
         Assert.Equal(new[] { "mail-a-0.pst", "mail-a.pst", "mail-b-0.pst", "mail-b.pst" }, Directory.GetFiles(Path.Combine(dir, "out")).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
         Assert.Contains("Subject: a.nsf 0", File.ReadAllText(Path.Combine(dir, "out", "mail-a-0.pst")));
+
+        File.WriteAllText(Path.Combine(dir, "in", "broken.nsf"), "not a database");
+        PickFolder("btnBrowseFolder", Path.Combine(dir, "in"));
+        Assert.StartsWith("FAILED: PST Creation for these databases:\n" + Path.Combine(dir, "in").Replace('/', '\\') + "\\broken.nsf: ", Run()[0]);
     }
 
     [Fact]
