@@ -9,10 +9,6 @@ namespace Nsf2Pst
     public partial class frmMainControl : Form
     {
         private bool contactsExport = false;
-        private bool excludeSubfolders = false;
-        private TextBox outputLocationTextbox;
-        private string applicationName;
-        private ArrayList databases;
 
         private void NsfToPstMultipleMain()
         {

@@ -65,7 +65,6 @@ namespace Nsf2Pst
         private Button btnCancel;
         private ComboBox cmbVersion;
         private Label lblVersion;
-        private TextBox txtoutputPath;
         private Button btnOutputPath;
         private OpenFileDialog openFile_dialog;
         private string userPassword = string.Empty;
