@@ -168,14 +168,14 @@ namespace Nsf2Pst
                                     NotesDocument ndoc = this.nd.CreateDocument();
                                     // Setting Form to Memo makes Notes open the document as a mail
                                     // memo.
-                                    NotesItem n = ndoc.ReplaceItemValue("Form", "Memo");
+                                    ndoc.ReplaceItemValue("Form", "Memo");
                                     NotesMIMEEntity nmMime = ndoc.CreateMIMEEntity("Body");
-                                    bool bl111 = nmMime.CreateHeader("Subject").SetHeaderVal(strSubject);
+                                    nmMime.CreateHeader("Subject").SetHeaderVal(strSubject);
                                     NotesMIMEHeader nmHeader = nmMime.CreateHeader("Sendto");
-                                    bool bl11 = nmHeader.SetHeaderVal(msg.To.ToString());
-                                    bool bl112 = nmMime.CreateHeader("From").SetHeaderVal(strFrom);
-                                    NotesItem n1 = ndoc.ReplaceItemValue("PostedDate", msg.Date);
-                                    bool bl1 = ns1.Open(strpstFileHTML, "");
+                                    nmHeader.SetHeaderVal(msg.To.ToString());
+                                    nmMime.CreateHeader("From").SetHeaderVal(strFrom);
+                                    ndoc.ReplaceItemValue("PostedDate", msg.Date);
+                                    ns1.Open(strpstFileHTML, "");
                                     // The stream must be open on the HTML file before its bytes
                                     // are copied into the MIME body.
                                     nmMime.SetContentFromBytes(ns1, StringDecoder.Decode(2214), default(MIME_ENCODING));
@@ -202,7 +202,7 @@ namespace Nsf2Pst
                                             string strAttPath = Path.Combine(strTempDir, strAttFile);
                                             att.Save(strAttPath);
                                             // EMBED THIS ATTACHMENT ON THE RICHTEXT FIELD ON NOTES
-                                            NotesEmbeddedObject eo = rit.EmbedObject(
+                                            rit.EmbedObject(
                                                  EMBED_TYPE.EMBED_ATTACHMENT, "",
                                                  strAttPath, "Body");
                                             // Delete the attachment temporary file.
@@ -455,27 +455,26 @@ namespace Nsf2Pst
             {
                 ost = PersonalStorage.Create(this.txtRuleName.Text.Trim(), FileFormatVersion.Unicode);
                 ost.Store.ChangeDisplayName(this.mainstrfilename);
-                ArrayList arlr = new ArrayList();
+                ArrayList alStandardFolders = new ArrayList();
                 // These standard folder names are created at the end if the import did not already
                 // produce them.
-                arlr.Add("Inbox");
+                alStandardFolders.Add("Inbox");
                 //"Calendar"
-                int pC = arlr.Add("Calendar");
+                alStandardFolders.Add("Calendar");
                 //"Contacts"
-                int pCT = arlr.Add("Contacts");
+                alStandardFolders.Add("Contacts");
                 //"Tasks"
-                int pT = arlr.Add("Tasks");
+                alStandardFolders.Add("Tasks");
                 // "Journal"
-                int pJ = arlr.Add("Journal");
+                alStandardFolders.Add("Journal");
                 //"Sent Items"
-                int pSI = arlr.Add("Sent Items");
+                alStandardFolders.Add("Sent Items");
                 //"Drafts"
-                int pD = arlr.Add("Drafts");
+                alStandardFolders.Add("Drafts");
                 // Relative paths start one character after strSourcePath, which skips the
                 // separator.
                 int iPosi = strSourcePath.Length;
 
-                ArrayList emlist = new ArrayList();
                 int iPadFoldLen = 0;
                 for (int i = 0; i < alNSF.Count; i++)
                 {
@@ -530,7 +529,6 @@ namespace Nsf2Pst
                     if (blnOverSize == true)
                         if (i >= 25) break;
 
-                    emlist.Clear();
                     try
                     {
                         if (fi != null)
@@ -553,13 +551,13 @@ namespace Nsf2Pst
                 }
 
                 // now check if all the predefined folders exist
-                foreach (string strName in arlr)
+                foreach (string strFolder in alStandardFolders)
                 {
                     // Only missing names are added, so folders created during import are not
                     // duplicated.
-                    if (ost.RootFolder.GetSubFolder(strName) == null)
+                    if (ost.RootFolder.GetSubFolder(strFolder) == null)
                     {
-                        FolderInfo foldChk = ost.RootFolder.AddSubFolder(strName);
+                        ost.RootFolder.AddSubFolder(strFolder);
                     }
                 }
                 

@@ -142,8 +142,8 @@ namespace Nsf2Pst
 
                     strfilename = strfilename + "\\" + "ExportPST" + strnowdate;
 
-                    System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(strfilename); // This will create a folder with multiple directors as well
-                                                                                                   
+                    System.IO.Directory.CreateDirectory(strfilename); // This will create a folder with multiple directors as well
+
                     txtRuleName.Text = strfilename;
                     outPath = "Browse";
                 }
