@@ -9,7 +9,7 @@ namespace FormatRegistryKey
         public const string ExcludedExtension = ".ini";
         public const string ExcludedExtension2 = ".db";
         public const string SaveFilePath = "NotesExport";
-        public const string ClosePopupButtondMsg = "Do you want to end the running Notes processes too?";
+        public const string ClosePopupButtonMsg = "Do you want to end the running Notes processes too?";
         public const string NotesCheckString = "notes";
         public const string WhiteSpace = " ";
         public const string IBMConnections = "https://www.ibm.com/products/notes";

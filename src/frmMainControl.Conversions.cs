@@ -20,7 +20,7 @@ namespace Nsf2Pst
         /// the path in txtRuleName, filing each memo into a folder that mirrors its source
         /// subfolder.
         /// </summary>
-        private void btnOK_Click()
+        private void MessageFilesToNsf()
         {
             try
             {
@@ -315,7 +315,7 @@ namespace Nsf2Pst
         /// Converts each source in alNSF into its own Unicode PST file, next to the output path in
         /// txtRuleName.
         /// </summary>
-        private void btnOK_ClickNSFtoPST()
+        private void NsfToPstBesideOutputFile()
         {
             try
             {
@@ -448,7 +448,7 @@ namespace Nsf2Pst
         /// Loads every message file into a single Unicode PST, recreating the source subfolder
         /// layout under an Inbox-type folder.
         /// </summary>
-        private void btnOK_ClickNSFtoPST_new()
+        private void MessageFilesToPst()
         {
             PersonalStorage ost = null;
             try

@@ -7,8 +7,8 @@ namespace Nsf2Pst
     {
         private Button btnbrowsefiles;
         private Button btnDefaultNotesSite;
-        private LinkLabel linkLabel2;
-        private LinkLabel linkLabel3;
+        private LinkLabel lnkKnowledgeCenter;
+        private LinkLabel lnkForum;
 
         private void InitializeComponent()
         {
@@ -44,8 +44,8 @@ namespace Nsf2Pst
             this.picUpgrade = new PictureBox();
             this.picFooter = new PictureBox();
             this.btnDefaultNotesSite = new Button();
-            this.linkLabel2 = new LinkLabel();
-            this.linkLabel3 = new LinkLabel();
+            this.lnkKnowledgeCenter = new LinkLabel();
+            this.lnkForum = new LinkLabel();
             this.openFile_dialog = new OpenFileDialog();
             this.openIdFile_dialog = new OpenFileDialog();
             this.saveFile_dialog = new SaveFileDialog();
@@ -218,23 +218,23 @@ namespace Nsf2Pst
             this.btnDefaultNotesSite.Text = "Notes site";
             this.btnDefaultNotesSite.Click += new System.EventHandler(this.btnDefaultNotesSite_Click);
             this.btnDefaultNotesSite.Name = "btnDefaultNotesSite";
-            // linkLabel2
-            this.linkLabel2.Location = new Point(150, 577);
-            this.linkLabel2.Size = new Size(120, 20);
-            this.linkLabel2.Text = "Knowledge center";
-            this.linkLabel2.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked);
-            this.linkLabel2.Name = "linkLabel2";
-            // linkLabel3
-            this.linkLabel3.Location = new Point(280, 577);
-            this.linkLabel3.Size = new Size(120, 20);
-            this.linkLabel3.Text = "Forum";
-            this.linkLabel3.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel3_LinkClicked);
-            this.linkLabel3.Name = "linkLabel3";
+            // lnkKnowledgeCenter
+            this.lnkKnowledgeCenter.Location = new Point(150, 577);
+            this.lnkKnowledgeCenter.Size = new Size(120, 20);
+            this.lnkKnowledgeCenter.Text = "Knowledge center";
+            this.lnkKnowledgeCenter.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkKnowledgeCenter_LinkClicked);
+            this.lnkKnowledgeCenter.Name = "lnkKnowledgeCenter";
+            // lnkForum
+            this.lnkForum.Location = new Point(280, 577);
+            this.lnkForum.Size = new Size(120, 20);
+            this.lnkForum.Text = "Forum";
+            this.lnkForum.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkForum_LinkClicked);
+            this.lnkForum.Name = "lnkForum";
             this.openFile_dialog.Multiselect = true;
             // frmMainControl
             this.ClientSize = new Size(760, 600);
-            this.Controls.Add(this.linkLabel3);
-            this.Controls.Add(this.linkLabel2);
+            this.Controls.Add(this.lnkForum);
+            this.Controls.Add(this.lnkKnowledgeCenter);
             this.Controls.Add(this.btnDefaultNotesSite);
             this.Controls.Add(this.picFooter);
             this.Controls.Add(this.picUpgrade);

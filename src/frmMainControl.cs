@@ -175,7 +175,7 @@ namespace Nsf2Pst
 
         private void Kill(object sender, EventArgs e)
         {
-            DialogResult result = MessageBox.Show(Constants.ClosePopupButtondMsg, strName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult result = MessageBox.Show(Constants.ClosePopupButtonMsg, strName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
                 Process[] prs = Process.GetProcesses();
@@ -188,12 +188,12 @@ namespace Nsf2Pst
         }
 
         // Open Knowledge Center Link
-        private void linkLabel2_LinkClicked(object sender, EventArgs e)
+        private void lnkKnowledgeCenter_LinkClicked(object sender, EventArgs e)
         {
             Process.Start(Constants.KnowledgeCenter);
         }
 
-        private void linkLabel3_LinkClicked(object sender, EventArgs e)
+        private void lnkForum_LinkClicked(object sender, EventArgs e)
         {
             Process.Start(Constants.ForumLink);
         }
@@ -383,11 +383,11 @@ namespace Nsf2Pst
             btnStart.Enabled = false;
             btnCancel.Enabled = true;
             if (rdoNSF.Checked)
-                workerThread = new Thread(new ThreadStart(btnOK_Click));
+                workerThread = new Thread(new ThreadStart(MessageFilesToNsf));
             else if (rdoOther.Checked && alNSF.Count > 0 && alNSF[0].ToString().ToLower().EndsWith(".nsf"))
-                workerThread = new Thread(new ThreadStart(btnOK_ClickNSFtoPST));
+                workerThread = new Thread(new ThreadStart(NsfToPstBesideOutputFile));
             else if (rdoOther.Checked)
-                workerThread = new Thread(new ThreadStart(btnOK_ClickNSFtoPST_new));
+                workerThread = new Thread(new ThreadStart(MessageFilesToPst));
             else
                 workerThread = new Thread(new ThreadStart(NsfToPstMultipleMain));
             workerThread.IsBackground = true;
