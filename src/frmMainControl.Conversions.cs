@@ -298,7 +298,7 @@ namespace Nsf2Pst
                 {
                     // This opens the created database with the program associated with its
                     // extension. A failure is ignored.
-                    Process.Start(GetAssosiatedProgram(this.txtRuleName.Text.Trim()));
+                    Process.Start(GetAssociatedProgram(this.txtRuleName.Text.Trim()));
                 }
                 catch
                 {
@@ -431,7 +431,7 @@ namespace Nsf2Pst
                 // open notes repository after conversion
                 try
                 {
-                    Process.Start(GetAssosiatedProgram(this.txtRuleName.Text.Trim()));
+                    Process.Start(GetAssociatedProgram(this.txtRuleName.Text.Trim()));
                 }
                 catch
                 {
@@ -599,7 +599,7 @@ namespace Nsf2Pst
                 // open notes repository after conversion
                 try
                 {
-                    Process.Start(GetAssosiatedProgram(this.txtRuleName.Text.Trim()));
+                    Process.Start(GetAssociatedProgram(this.txtRuleName.Text.Trim()));
                 }
                 catch
                 {
@@ -647,7 +647,7 @@ namespace Nsf2Pst
         }
 
         // The program that opens files of this file's extension, from the registry
-        private string GetAssosiatedProgram(string strFile)
+        private string GetAssociatedProgram(string strFile)
         {
             string strProgram = string.Empty;
             try

@@ -50,7 +50,7 @@ public class FormTests : IDisposable
     }
 
     // Answers the next dialog or message box that opens over the window, or every one until stopped.
-    // A box that the answer doesn't fit is cancelled, so that a broken job fails instead of hanging.
+    // A box that the answer doesn't fit is cancelled, so that a broken conversion fails instead of hanging.
     private System.Windows.Forms.Timer Answer(Action<Form> answer, bool every = false)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
